@@ -125,7 +125,7 @@ namespace IOLibs.Test
             [TestMethod]
             public void WriteMemoryToDisk_NoFileOnDisk_InvalidFilename()
             {
-                var invalidFilenames = new List<string> { "", "C:C:\\", "C:\\?", "C:\\".PadLeft(360, 'A') };
+                var invalidFilenames = new List<string> { "", "C:\0", ".", "C:\\".PadLeft(360, 'A') };
 
                 _genericCsvDocumentToTest = new GenericCsvDocument();
                 _genericCsvDocumentToTest.AddField(_dataFieldsBeforePadding[SingleWord]);
@@ -146,8 +146,8 @@ namespace IOLibs.Test
             public void WriteMemoryToDisk_NoFolderOrFileOnDisk()
             {
                 var fileName = _fileName.Substring(2);
-                var filePath = @".\NewFolder\" + fileName;
-                if (Directory.Exists(@".\NewFolder")) Directory.Delete(@".\NewFolder");
+                var filePath = @"./NewFolder/" + fileName;
+                if (Directory.Exists(@"./NewFolder")) Directory.Delete(@"./NewFolder");
 
                 _genericCsvDocumentToTest = new GenericCsvDocument();
                 _genericCsvDocumentToTest.AddField(_dataFieldsAfterPadding[SingleWord]);
@@ -159,7 +159,7 @@ namespace IOLibs.Test
 
                 //Cleanup!
                 File.Delete(filePath);
-                Directory.Delete(@".\NewFolder");
+                Directory.Delete(@"./NewFolder");
             }
 
             [TestMethod]
