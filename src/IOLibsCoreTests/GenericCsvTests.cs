@@ -204,10 +204,10 @@ namespace IOLibs.Test
 
                 Assert.IsTrue(File.Exists(_fileName));
 
-                using (var sw = new StreamReader(_fileName))
+                using (var reader = new StreamReader(_fileName))
                 {
                     //Check that it is empty!
-                    if (sw.ReadToEnd().Any()) Assert.Fail("File should be empty");
+                    if (reader.ReadToEnd().Any()) Assert.Fail("File should be empty");
                 }
             }
         #endregion
@@ -510,9 +510,9 @@ namespace IOLibs.Test
 
             private void CompareFileContentWithPattern(string filename, string comparisonString)
             {
-                using (var sw = new StreamReader(filename))
+                using (var reader = new StreamReader(filename))
                 {
-                    if (!sw.ReadToEnd().Equals(comparisonString))
+                    if (!reader.ReadToEnd().Equals(comparisonString))
                         Assert.Fail("File is not matching expected pattern.");
                 }
             }
