@@ -107,7 +107,7 @@ namespace IOLibs.Test
             }
 
             [TestMethod]
-            public void AddEmtpyStringFieldToMemory()
+            public void AddEmptyStringFieldToMemory()
             {
                 _genericCsvDocumentToTest = new GenericCsvDocument();
                 _genericCsvDocumentToTest.AddField(_dataFieldsBeforePadding[EmptyString]);
